@@ -1,0 +1,3 @@
+public class GameValue {
+	public static int currentScore;
+}

@@ -17,13 +17,11 @@ public class SwipeControl : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	void Update () {
-		Vector3 pos = transform.position;
-		// The clamp runs before the tilt move, so a frame can end slightly past ±3 until the next
-		// frame pulls it back.
-		pos.x = Mathf.Clamp(pos.x, -3f, 3f);
-		transform.position = pos;
 		// A tilt of 1.0 at 50 fps moves 1 × 0.02 × 10 = 0.2 units per frame.
 		transform.Translate ((Input.acceleration.x *Time.deltaTime* 10), 0f, 0f);
+		Vector3 pos = transform.position;
+		pos.x = Mathf.Clamp(pos.x, -3f, 3f);
+		transform.position = pos;
 		// The clip is assigned only once, so it keeps playing instead of restarting every frame.
 		if (GetComponent<AudioSource>().clip != atayaksesi) {
 			GetComponent <AudioSource> ().clip = 

@@ -134,7 +134,7 @@ public class karekterscripts : MonoBehaviour {
 	}
 	void puanyaratiki(){
 		if (_PuanYaratPosiki - transform.position.z < 100) {
-			Instantiate (_PuanPrefabsiki, new Vector3 (_SagSol, 1, _PuanYaratPosiki), Quaternion.Euler (new Vector3(90,_puanaciiki,0)));
+			Instantiate (_PuanPrefabsiki, new Vector3 (_SagSoliki, 1, _PuanYaratPosiki), Quaternion.Euler (new Vector3(90,_puanaciiki,0)));
 			_puanaciiki += 20;
 			// Rare pickups are spaced a random whole 50 to 200 units apart.
 			_PuanYaratPosiki += Mathf.Round(Random.Range (50f, 200f));
@@ -151,7 +151,7 @@ public class karekterscripts : MonoBehaviour {
 		// The distance is checked 5 s after the coroutine starts, using the position at that
 		// moment.
 		if (_EngelYaratPos - transform.position.z < 100) {
-			Instantiate (_EngelPrefabs, new Vector3 (_SagSol, 0, _EngelYaratPos), Quaternion.Euler (new Vector3(0,180,0)));
+			Instantiate (_EngelPrefabs, new Vector3 (RightLeft, 0, _EngelYaratPos), Quaternion.Euler (new Vector3(0,180,0)));
 			// Obstacles are spaced a whole 60 to 70 units apart.
 			_EngelYaratPos += Mathf.Round(Random.Range (60f, 70f));
 			_EngelSayac++;

@@ -30,6 +30,14 @@ public class GameTests {
 		return Capture (() => { for (int i = 0; i < frames; i++) Engine.Frame (); });
 	}
 
+	static string Press (string button) {
+		return Capture (() => Program.Press (button));
+	}
+
+	static Transform Put (Transform prefab, float x, float y, float z) {
+		return GameObject.Instantiate (prefab, new Vector3 (x, y, z), new Quaternion ());
+	}
+
 	static Transform[] Tagged (string tag) {
 		return Engine.objects.Where (g => g.tag == tag).Select (g => g.transform).OrderBy (t => t.position.z).ToArray ();
 	}
@@ -87,5 +95,92 @@ public class GameTests {
 		Assert.Equal (3, k.transform.position.x);
 		Assert.True (music.isPlaying);
 		Assert.Equal (SleepTimeout.NeverSleep, Screen.sleepTimeout);
+	}
+
+	[Fact]
+	public void TouchingAPickupScoresItAndSendsItUp () {
+		var k = Load ("HareketSahnesi");
+		var rare = Put (k._PuanPrefabsiki, 0.5f, 1, 3);
+		Put (k._PuanPrefabs, 0, 1, 6).gameObject.tag = "Untagged";
+		Assert.Single (Play (15).Split ("plays puan").Skip (1));
+		Assert.Equal ("100", k.scoreText.text);
+		Assert.True (rare.position.y > 5 && rare.position.x < 0.5f && rare.eulerAngles.y > 20);
+		Assert.DoesNotContain (rare.gameObject, Engine.objects);
+		Play (10);
+		Assert.Equal ("105", k.scoreText.text);
+	}
+
+	static string Crash (karekterscripts k) {
+		Put (k._EngelPrefabs, 0, 0, 3);
+		return Play (10);
+	}
+
+	[Fact]
+	public void HittingAnObstacleEndsTheRun () {
+		var k = Load ("HareketSahnesi");
+		Assert.Contains ("asks for an interstitial ad", Crash (k));
+		var z = k.transform.position.z;
+		Play (5);
+		Assert.Equal (z, k.transform.position.z);
+		Assert.False (k.GetComponent<AudioSource> ().isPlaying);
+		Assert.EndsWith ("oyunbitti tekraroyna", Program.Show ());
+	}
+
+	[Fact]
+	public void PlayAgainStartsAFreshRun () {
+		var k = Load ("HareketSahnesi");
+		var gameOver = Program.swipe.oyunbittiGUI;
+		Crash (k);
+		Assert.Contains ("loads level HareketSahnesi", Press ("OynamayaDevam"));
+		Assert.False (gameOver.activeSelf);
+		Assert.True (k.enabled && k.GetComponent<AudioSource> ().isPlaying);
+		Assert.Equal ("HareketSahnesi score  time 3 x 0.00 z 0.40", Program.Show ());
+	}
+
+	[Fact]
+	public void BackToMenuSavesTheBestScoreOnlyWhenBeaten () {
+		foreach (var (score, best) in new [] { (50, 100), (150, 150) }) {
+			var k = Load ("HareketSahnesi");
+			PlayerPrefs.SetInt ("HIGH_SCORE", 100);
+			k.currentScore = score;
+			Assert.Contains ("vibrates\nloads level MenuSahnesi", Press ("MenuGeriDonme"));
+			Assert.Equal (score, GameValue.currentScore);
+			Assert.Equal ($"MenuSahnesi score {score} best {best}", Program.Show ());
+		}
+	}
+
+	[Fact]
+	public void MenuShowsTheScoresAndLeadsOn () {
+		GameValue.currentScore = 35;
+		Load ("MenuSahnesi");
+		Assert.Equal ("MenuSahnesi score 35 best 0", Program.Show ());
+		Assert.Contains ("vibrates\nloads level LoadinEkrani", Press ("Continyu"));
+		Assert.NotNull (Program.runner);
+		Load ("MenuSahnesi");
+		Assert.Equal ("vibrates\nquits\n", Press ("ExitGame"));
+		Assert.True (Application.quit);
+	}
+
+	[Fact]
+	public void RateOpensTheStorePage () {
+		foreach (var (level, button) in new [] { ("HareketSahnesi", "OranlamaButonu"), ("MenuSahnesi", "RateusGame") }) {
+			Load (level);
+			Assert.Equal ("vibrates\nopens https://play.google.com/store/apps/details?id=com.example.runnergame&hl=tr\n", Press (button));
+		}
+	}
+
+	[Fact]
+	public void ObstaclesAdvanceTowardTheRunner () {
+		var obstacle = Put (Load ("HareketSahnesi")._EngelPrefabs, 3, 0, 50);
+		Play (10);
+		Assert.Equal (49.6, obstacle.position.z, 3);
+	}
+
+	[Fact]
+	public void TheDestroyerBehindTheRunnerClearsWhatPasses () {
+		var k = Load ("HareketSahnesi");
+		var passed = new [] { Put (k._EngelPrefabs, -5, 0, -4), Put (k._PuanPrefabs, 5, 1, -4), Put (k._PuanPrefabsiki, 7, 1, -4) };
+		Play (10);
+		Assert.All (passed, t => Assert.DoesNotContain (t.gameObject, Engine.objects));
 	}
 }

@@ -169,10 +169,13 @@ namespace UnityEngine {
 			}
 			foreach (var m in scripts.Where (m => m.enabled && m.started))
 				Send (m, "Update", null);
-			var due = routines.FindAll (r => r.at <= Time.time && objects.Contains (r.owner.gameObject));
-			routines.RemoveAll (r => r.at <= Time.time || !objects.Contains (r.owner.gameObject));
-			foreach (var r in due)
-				Step (r.owner, r.routine);
+			var waiting = routines;
+			routines = new ();
+			foreach (var r in waiting.Where (r => objects.Contains (r.owner.gameObject)))
+				if (r.at <= Time.time)
+					Step (r.owner, r.routine);
+				else
+					routines.Add (r);
 			var colliders = live.SelectMany (g => g.components.OfType<Collider> ()).ToArray ();
 			var now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < colliders.Length; i++)

@@ -65,9 +65,8 @@ public class karekterscripts : MonoBehaviour {
 
 
 		}
-		else if ( time >= 11 && time <=11.05f) {
-			// This fires on every frame inside a 0.05 s window, so it can play zero or several
-			// times depending on frame rate.
+		else if ( time >= 11 && time - Time.deltaTime < 11) {
+			// This fires once, on the frame that reaches 11 s, at any frame rate.
 			audio.PlayOneShot (letsgoses);
 
 		

@@ -12,7 +12,6 @@ public class SwipeControl : MonoBehaviour {
 	public AudioClip atayaksesi;
 	// Use this for initialization
 	void Start () {
-		Animator anim = animator.GetComponent<Animator> ();
 		audio = GetComponent<AudioSource> ();
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}

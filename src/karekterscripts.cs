@@ -111,7 +111,7 @@ public class karekterscripts : MonoBehaviour {
 
 		// A new coroutine starts every frame, and each one waits 5 s and then may spawn one
 		// obstacle.
-		StartCoroutine (Example());
+		StartCoroutine (engelyarat());
 
 	}
 
@@ -144,7 +144,7 @@ public class karekterscripts : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Example()
+	IEnumerator engelyarat()
 	{
 		yield return new WaitForSeconds(5f);
 		// The distance is checked 5 s after the coroutine starts, using the position at that
